@@ -1,0 +1,93 @@
+using UnityEngine;
+
+public class ButtonNoThanks : MonoBehaviour {
+	
+	bool _bDrag = false;
+	float _fMouseX = 0;
+	
+	//-------------Fade color-------------
+	bool m_bIsBlack = true;
+	float m_fSpeed  = 1;
+	float m_fMinAlpha = 0.3f;
+	float m_fTimeBegin = 0;
+	//-----------------------------------
+	
+	// Use this for initialization
+	void Start () {
+		Color color = gameObject.GetComponent<SpriteRenderer>().renderer.material.color;
+		renderer.material.color = color;		
+	}
+	
+	// Update is called once per frame
+	void Update () {
+		
+		if(Input.GetKey(KeyCode.Escape)){
+			MenuCallBack();
+			if(GamePlay._iSound == 1){
+				audio.Play();
+			}
+			return;
+		}
+		
+		if(Input.GetMouseButton(0)){
+			if(Mathf.Abs(Input.mousePosition.x - _fMouseX) > 5.0f){
+				_bDrag = true;
+			}
+		}
+		
+		//------------------------------------Fade color---------------------------------
+		if(m_bIsBlack == true){
+			m_fTimeBegin += Time.deltaTime;
+			Color alpha = transform.renderer.material.color;
+			alpha.a = Mathf.Lerp(1.0f,m_fMinAlpha,m_fSpeed*m_fTimeBegin);
+			transform.renderer.material.color = alpha;
+		}
+		else{
+			m_fTimeBegin += Time.deltaTime;
+			Color alpha = transform.renderer.material.color;
+			alpha.a = Mathf.Lerp(m_fMinAlpha,1.0f,m_fSpeed*m_fTimeBegin);
+			transform.renderer.material.color = alpha;
+		}
+		
+		if(transform.renderer.material.color.a == m_fMinAlpha){
+			m_bIsBlack = false;
+			m_fTimeBegin = 0;
+		}
+		else if(transform.renderer.material.color.a == 1.0f){
+			m_bIsBlack = true;
+			m_fTimeBegin = 0;
+		}
+		//-------------------------------------------------------------------------------
+		
+	}
+	
+	void OnMouseDown (){
+		transform.localScale = transform.localScale*1.2f;
+		_bDrag = false;
+		_fMouseX = Input.mousePosition.x;
+	}
+	
+	void OnMouseUp(){
+		if(_bDrag == true){
+			transform.localScale = transform.localScale/1.2f;
+            return;
+		}
+		
+		MenuCallBack();
+		
+		if(GamePlay._iSound == 1){
+			audio.Play();
+		}
+	}
+	
+	void MenuCallBack(){
+		m_fSpeed = 20.0f;
+		m_fMinAlpha = 0.1f;
+		Invoke("NoThanks",0.3f);
+	}
+	
+	void NoThanks(){		
+		PopupRate.isShow = false;
+		GamePlay.isShowRate = false;
+	}
+}
