@@ -8,6 +8,7 @@ public class CheckFirst : MonoBehaviour {
 		int iStatus = PlayerPrefs.GetInt("checkFirst");
 		if (iStatus == 0)
 		{
+			PlayerPrefs.SetInt("checkFirst", 1);
 		}
 	}
 	
