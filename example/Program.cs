@@ -98,7 +98,7 @@ public static class Scenes
 	}
 }
 
-// The bullet's flight is the game's map code, not part of these scripts: here it only reports.
+// The bullet's own script is not among these scripts: this one only reports the shot.
 public class Shot : MonoBehaviour
 {
 	void Start()

@@ -18,6 +18,7 @@ public abstract class Game
 		GamePlay._iMap = Level._iPrevNext = DoorControl._iStatus = 0;
 		GamePlay.ResetLevel();
 		UpgradeDetail.curArt = null;
+		Menu.bannerView = null;
 		NewRun();
 		Counted.all.Clear();
 	}
