@@ -174,10 +174,7 @@ namespace UnityEngine
 			levelToLoad = null;
 			foreach (GameObject root in scene.Where(o => o.transform.parent == null).ToList())
 			{
-				if (!root.destroyed)
-				{
-					Remove(root);
-				}
+				Remove(root);
 			}
 			scene.Clear();
 			destroyQueue.Clear();
