@@ -342,6 +342,9 @@ public class MissionTests : Game
 		Assert.Equal(-77, update.left.position.x);
 		Assert.Equal(1, Alpha(update));
 		Tap(update.gameObject);
-		Assert.Contains(Alphas(update, 0.3f), a => a < 0.5f);
+		var flicker = Alphas(update, 0.3f);
+		int dim = flicker.IndexOf(0.1f);
+		Assert.True(dim >= 0);
+		Assert.Contains(1f, flicker.Skip(dim));
 	}
 }

@@ -92,10 +92,12 @@ namespace UnityEngine
 		public static int Abs(int value) { return Math.Abs(value); }
 		public static float Asin(float f) { return (float)Math.Asin(f); }
 
+		// Worked in double precision and rounded to float once, as the engine's runtime does, so
+		// Lerp(a, b, 1) is exactly b.
 		public static float Lerp(float a, float b, float t)
 		{
 			t = t < 0 ? 0 : t > 1 ? 1 : t;
-			return a + (b - a) * t;
+			return (float)(a + ((double)b - a) * t);
 		}
 	}
 
