@@ -15,7 +15,7 @@ public class ButtonBackLevel : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		if(Input.GetKey(KeyCode.Escape)){
+		if(Input.GetKeyDown(KeyCode.Escape)){
 			MenuCallBack();
 			if(GamePlay._iSound == 1){
 				audio.Play();
@@ -41,7 +41,7 @@ public class ButtonBackLevel : MonoBehaviour {
 			tempColor.a = Mathf.Lerp(m_fMinAlpha, 1f, (m_fSpeed) * m_fTimeBegin);
             transform.renderer.material.color = tempColor;
 		}
-		if(transform.renderer.material.color.a == m_fMinAlpha){
+		if(Mathf.Approximately(transform.renderer.material.color.a, m_fMinAlpha)){
 			m_bIsBlack = false;
 			m_fTimeBegin = 0f;
 		}else if(transform.renderer.material.color.a == 1f){
@@ -56,8 +56,8 @@ public class ButtonBackLevel : MonoBehaviour {
 		_fMouseX = Input.mousePosition.x;
 	}
 	void OnMouseUp() {
+		transform.localScale = transform.localScale / 1.2f;
 		if(_bDrag){
-			transform.localScale = transform.localScale / 1.2f;
 			return;
 		}
 		MenuCallBack();

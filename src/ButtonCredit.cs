@@ -76,7 +76,7 @@ public class ButtonCredit : MonoBehaviour {
 				tempColor.a = Mathf.Lerp(m_fMinAlpha, 1f, (m_fSpe) * m_fTimeBeg);
 	            transform.renderer.material.color = tempColor;
 			}
-			if(transform.renderer.material.color.a == m_fMinAlpha){
+			if(Mathf.Approximately(transform.renderer.material.color.a, m_fMinAlpha)){
 				m_bIsBlack = false;
 				m_fTimeBeg = 0f;
 			}else if(transform.renderer.material.color.a == 1f){

@@ -32,7 +32,7 @@ public class ButtonFB : MonoBehaviour {
 			tempColor.a = Mathf.Lerp(m_fMinAlpha, 1f, (m_fSpeed) * m_fTimeBegin);
             transform.renderer.material.color = tempColor;
 		}
-		if(transform.renderer.material.color.a == m_fMinAlpha){
+		if(Mathf.Approximately(transform.renderer.material.color.a, m_fMinAlpha)){
 			m_bIsBlack = false;
 			m_fTimeBegin = 0f;
 		}else if(transform.renderer.material.color.a == 1f){

@@ -39,7 +39,7 @@ public class ButtonNextWin : MonoBehaviour {
 			transform.renderer.material.color = alpha;
 		}
 		
-		if(transform.renderer.material.color.a == m_fMinAlpha){
+		if(Mathf.Approximately(transform.renderer.material.color.a, m_fMinAlpha)){
 			m_bIsBlack = false;
 			m_fTimeBegin = 0;
 		}

@@ -21,7 +21,7 @@ public class ButtonNoThanks : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		
-		if(Input.GetKey(KeyCode.Escape)){
+		if(Input.GetKeyDown(KeyCode.Escape)){
 			MenuCallBack();
 			if(GamePlay._iSound == 1){
 				audio.Play();
@@ -49,7 +49,7 @@ public class ButtonNoThanks : MonoBehaviour {
 			transform.renderer.material.color = alpha;
 		}
 		
-		if(transform.renderer.material.color.a == m_fMinAlpha){
+		if(Mathf.Approximately(transform.renderer.material.color.a, m_fMinAlpha)){
 			m_bIsBlack = false;
 			m_fTimeBegin = 0;
 		}
@@ -68,8 +68,8 @@ public class ButtonNoThanks : MonoBehaviour {
 	}
 	
 	void OnMouseUp(){
+		transform.localScale = transform.localScale/1.2f;
 		if(_bDrag == true){
-			transform.localScale = transform.localScale/1.2f;
             return;
 		}
 		

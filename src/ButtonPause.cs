@@ -13,7 +13,7 @@ public class ButtonPause : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		
-		if(Input.GetKey(KeyCode.Escape) && GamePlay._bPause == false){
+		if(Input.GetKeyDown(KeyCode.Escape) && GamePlay._bPause == false){
 			GamePlay._bPause = true;
 			Invoke("MenuCallPause",0.5f);
 			return;

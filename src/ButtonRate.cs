@@ -80,7 +80,7 @@ public class ButtonRate : MonoBehaviour {
 				transform.renderer.material.color = color;
 			}
 			
-			if(transform.renderer.material.color.a == m_fMinAlpha){
+			if(Mathf.Approximately(transform.renderer.material.color.a, m_fMinAlpha)){
 				m_bIsBlack = false;
 				m_fTimeBeg = 0;
 			}

@@ -39,7 +39,7 @@ public class ButtonRatePopup : MonoBehaviour {
 			transform.renderer.material.color = alpha;
 		}
 		
-		if(transform.renderer.material.color.a == m_fMinAlpha){
+		if(Mathf.Approximately(transform.renderer.material.color.a, m_fMinAlpha)){
 			m_bIsBlack = false;
 			m_fTimeBegin = 0;
 		}
@@ -58,8 +58,8 @@ public class ButtonRatePopup : MonoBehaviour {
 	}
 	
 	void OnMouseUp(){
+		transform.localScale = transform.localScale/1.2f;
 		if(_bDrag == true){
-			transform.localScale = transform.localScale/1.2f;
 			return;
 		}
 		

@@ -19,7 +19,7 @@ public class ButtonResume : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		
-		if(Input.GetKey(KeyCode.Escape) && GamePlay._bPause == true){
+		if(Input.GetKeyDown(KeyCode.Escape) && GamePlay._bPause == true){
 			MenuCallResume();			
 			return;
 		}
@@ -44,7 +44,7 @@ public class ButtonResume : MonoBehaviour {
 			transform.renderer.material.color = alpha;
 		}
 		
-		if(transform.renderer.material.color.a == m_fMinAlpha){
+		if(Mathf.Approximately(transform.renderer.material.color.a, m_fMinAlpha)){
 			m_bIsBlack = false;
 			m_fTimeBegin = 0;
 		}

@@ -42,7 +42,7 @@ public class ButtonSound : MonoBehaviour {
 			transform.renderer.material.color = alpha;
 		}
 		
-		if(transform.renderer.material.color.a == m_fMinAlpha){
+		if(Mathf.Approximately(transform.renderer.material.color.a, m_fMinAlpha)){
 			m_bIsBlack = false;
 			m_fTimeBegin = 0;
 		}

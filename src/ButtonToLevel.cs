@@ -49,7 +49,7 @@ public class ButtonToLevel : MonoBehaviour {
 		
 		// Reaching either end value reverses the fade and restarts the timer. At speed 1 each
 		// half-pulse lasts about one second.
-		if (transform.renderer.material.color.a == m_fMinAlpha)
+		if (Mathf.Approximately(transform.renderer.material.color.a, m_fMinAlpha))
 		{
 			m_bIsBlack = false;
 			m_fTimeBegin = 0;

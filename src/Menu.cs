@@ -36,6 +36,7 @@ public class Menu : MonoBehaviour, AdListener
         Application.targetFrameRate = 60;
 		Invoke("OpenTheDoor",0.5f); 
 		Invoke("PlayMusic", 0.5f);
+        if (bannerView != null) bannerView.Destroy();
         bannerView = new BannerView("YOUR_ADMOB_BANNER_AD_UNIT_ID",
 			AdSize.SmartBanner,AdPosition.Top);
         GoogleMobileAds.Api.AdRequest request = new GoogleMobileAds.Api.AdRequest.Builder().Build();

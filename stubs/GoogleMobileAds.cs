@@ -49,6 +49,11 @@ namespace GoogleMobileAds.Api
 		public void Hide()
 		{
 		}
+
+		// No banner is ever shown, so there is nothing to release.
+		public void Destroy()
+		{
+		}
 	}
 
 	public class InterstitialAd

@@ -114,6 +114,8 @@ namespace UnityEngine
 				}
 			}
 			Input.buttonBefore = Input.button;
+			Input.keysBefore.Clear();
+			Input.keysBefore.UnionWith(Input.keys);
 			if (levelToLoad != null)
 			{
 				Load(levelToLoad);
@@ -259,6 +261,7 @@ namespace UnityEngine
 			openedUrl = null;
 			Application.loadedLevelName = null;
 			Input.keys.Clear();
+			Input.keysBefore.Clear();
 			Input.button = Input.buttonBefore = false;
 			Input.mousePosition = Vector3.zero;
 		}

@@ -19,11 +19,12 @@ namespace UnityEngine
 	public static class Input
 	{
 		internal static bool button, buttonBefore;
-		internal static readonly HashSet<KeyCode> keys = new HashSet<KeyCode>();
+		internal static readonly HashSet<KeyCode> keys = new HashSet<KeyCode>(), keysBefore = new HashSet<KeyCode>();
 
 		public static Vector3 mousePosition { get; internal set; }
 
 		public static bool GetKey(KeyCode key) { return keys.Contains(key); }
+		public static bool GetKeyDown(KeyCode key) { return keys.Contains(key) && !keysBefore.Contains(key); }
 		public static bool GetMouseButton(int button) { return button == 0 && Input.button; }
 		public static bool GetMouseButtonDown(int button) { return button == 0 && Input.button && !buttonBefore; }
 		public static bool GetMouseButtonUp(int button) { return button == 0 && !Input.button && buttonBefore; }

@@ -92,6 +92,12 @@ namespace UnityEngine
 		public static int Abs(int value) { return Math.Abs(value); }
 		public static float Asin(float f) { return (float)Math.Asin(f); }
 
+		// Equal to within a millionth, of the larger value when that is above 1.
+		public static bool Approximately(float a, float b)
+		{
+			return Math.Abs(a - b) <= 1e-6f * Math.Max(1f, Math.Max(Math.Abs(a), Math.Abs(b)));
+		}
+
 		// Worked in double precision and rounded to float once, as the engine's runtime does, so
 		// Lerp(a, b, 1) is exactly b.
 		public static float Lerp(float a, float b, float t)
