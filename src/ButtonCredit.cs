@@ -9,10 +9,10 @@ public class ButtonCredit : MonoBehaviour {
 	// bien move cua cai duac
 	bool m_bMove = false;
 	float m_fTimeBegin = 0f;
-	float m_iRightPosX = 83f;
-	float m_iLeftPosX = -77f;
-	float m_fTimeLight = 1f;
-	float m_fSpeed = 0.7f;
+	float m_fRightPosX = 83f;
+	float m_fLeftPosX = -77f;
+	float m_fTimeWait = 1f;
+	float m_fTimeMove = 0.7f;
 	
 	// bien do sang chop chop
 	bool m_bRate = false;
@@ -37,7 +37,7 @@ public class ButtonCredit : MonoBehaviour {
 		if(m_bMove){
 			m_fTimeBegin += Time.deltaTime;
 			Color changColor = right.transform.renderer.material.color;
-			changColor.a = Mathf.Lerp(1f, 0f, m_fTimeBegin/m_fSpeed);
+			changColor.a = Mathf.Lerp(1f, 0f, m_fTimeBegin/m_fTimeMove);
 			right.transform.renderer.material.color = changColor;
 				
 			Vector3 tPos = right.transform.position;
@@ -46,7 +46,7 @@ public class ButtonCredit : MonoBehaviour {
 			
 			
 			changColor = left.transform.renderer.material.color;
-			changColor.a = Mathf.Lerp(1f, 0f, m_fTimeBegin/m_fSpeed);
+			changColor.a = Mathf.Lerp(1f, 0f, m_fTimeBegin/m_fTimeMove);
 			left.transform.renderer.material.color = changColor;
 				
 			tPos = left.transform.position;
@@ -54,11 +54,11 @@ public class ButtonCredit : MonoBehaviour {
 			left.transform.position = tPos;
 		}else{
 			UnityEngine.Vector3 pos = right.transform.position;
-			pos.x = m_iRightPosX;
+			pos.x = m_fRightPosX;
 			right.transform.position = pos;
 			
 			pos = left.transform.position;
-			pos.x = m_iLeftPosX;
+			pos.x = m_fLeftPosX;
 			left.transform.position = pos;
 		}
 		
@@ -89,12 +89,12 @@ public class ButtonCredit : MonoBehaviour {
 	void SetMoveTrue(){
 		m_bMove = true;
 		m_fTimeBegin = 0f;
-		Invoke("SetMoveFalse", m_fSpeed);
+		Invoke("SetMoveFalse", m_fTimeMove);
 	}
 	
 	void SetMoveFalse(){
 		m_bMove = false;
-		Invoke("SetMoveTrue", m_fTimeLight);
+		Invoke("SetMoveTrue", m_fTimeWait);
 	}
 	
 	void OnMouseDown() {

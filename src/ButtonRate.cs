@@ -6,12 +6,12 @@ public class ButtonRate : MonoBehaviour {
 	public Transform right;
 	
 	bool m_bMove=false;	
-	float m_fMinPosX = 83;
-	float m_fMaxPosX = -77;
+	float m_fRightPosX = 83;
+	float m_fLeftPosX = -77;
 	
 	float m_fTimeBegin = 0;
-	float m_fTimeMove = 1.0f;
-	float m_fSpeed = 0.7f;
+	float m_fTimeWait = 1.0f;
+	float m_fTimeMove = 0.7f;
 	
 	bool _bDrag = false;
 	float _fMouseX = 0;
@@ -41,14 +41,14 @@ public class ButtonRate : MonoBehaviour {
 			m_fTimeBegin += Time.deltaTime;
 			
 			Color color = right.transform.renderer.material.color;
-			color.a  = Mathf.Lerp(1.0f,0.0f,m_fTimeBegin/m_fSpeed);
+			color.a  = Mathf.Lerp(1.0f,0.0f,m_fTimeBegin/m_fTimeMove);
 			right.transform.renderer.material.color = color;
 			Vector3 move = right.transform.position;
 			move.x  += Time.deltaTime*70.0f;
 			right.transform.position = move;
 			
 			color = left.transform.renderer.material.color;
-			color.a  = Mathf.Lerp(1.0f,0.0f,m_fTimeBegin/m_fSpeed);
+			color.a  = Mathf.Lerp(1.0f,0.0f,m_fTimeBegin/m_fTimeMove);
 			left.transform.renderer.material.color = color;
 			move = left.transform.position;
 			move.x  -= Time.deltaTime*70.0f;
@@ -56,11 +56,11 @@ public class ButtonRate : MonoBehaviour {
 		}
 		else{
 			Vector3 move = right.position;
-			move.x = m_fMinPosX;
+			move.x = m_fRightPosX;
 			right.position = move;		
 			
 			move = left.position;
-			move.x = m_fMaxPosX;
+			move.x = m_fLeftPosX;
 			left.position = move;
 		}
 		
@@ -96,13 +96,13 @@ public class ButtonRate : MonoBehaviour {
 	void SetMoveTrue(){
 		m_bMove=true;		
 		m_fTimeBegin = 0;
-		Invoke("SetMoveFalse",m_fSpeed);
+		Invoke("SetMoveFalse",m_fTimeMove);
 	}
 	
 	
 	void SetMoveFalse(){
 		m_bMove=false;		
-		Invoke("SetMoveTrue",m_fTimeMove);
+		Invoke("SetMoveTrue",m_fTimeWait);
 	}
 	
 	

@@ -10,10 +10,10 @@ public class ButtonUpdate : MonoBehaviour {
 	public Transform right;
 
 	private bool m_bMove = false;
-	private float m_iRightPosX = 83;
-	private float m_iLeftPosX = -77;
-	private float m_fTimeLight = 1f;
-	private float m_fSpeed = 0.7f;
+	private float m_fRightPosX = 83;
+	private float m_fLeftPosX = -77;
+	private float m_fTimeWait = 1f;
+	private float m_fTimeMove = 0.7f;
 	private float m_fTimeBegin = 0;
 
 	private bool m_bIsBlack = true;
@@ -49,14 +49,14 @@ public class ButtonUpdate : MonoBehaviour {
 			Color color = right.transform.renderer.material.color;
 			// Here t is elapsed / 0.7, so the arrows are transparent when SetMoveFalse fires. At
 			// 70 units per second each arrow travels about 49 units.
-			color.a = Mathf.Lerp(1, 0f, (m_fTimeBegin / m_fSpeed));
+			color.a = Mathf.Lerp(1, 0f, (m_fTimeBegin / m_fTimeMove));
 			right.transform.renderer.material.color = color;
 			Vector3 P = right.transform.position;
 			P.x += Time.deltaTime * 70f;
 			right.transform.position = P;
 
 			color = left.transform.renderer.material.color;
-			color.a = Mathf.Lerp(1, 0f, (m_fTimeBegin / m_fSpeed));
+			color.a = Mathf.Lerp(1, 0f, (m_fTimeBegin / m_fTimeMove));
 			left.transform.renderer.material.color = color;
 			P = left.transform.position;
 			P.x -= Time.deltaTime * 70f;
@@ -67,11 +67,11 @@ public class ButtonUpdate : MonoBehaviour {
 			// While idle, the arrows are pinned to x 83 and -77 so every slide starts from the
 			// same place. Alpha returns to 1 when the timer resets.
 			Vector3 P = right.transform.position;
-			P.x = m_iRightPosX;
+			P.x = m_fRightPosX;
 			right.transform.position = P;
 
 			P = left.transform.position;
-			P.x = m_iLeftPosX;
+			P.x = m_fLeftPosX;
 			left.transform.position = P;
 		}
 		
@@ -109,13 +109,13 @@ public class ButtonUpdate : MonoBehaviour {
 	{
 		m_bMove = true;
 		m_fTimeBegin = 0;
-		Invoke("SetMoveFalse", m_fSpeed);
+		Invoke("SetMoveFalse", m_fTimeMove);
 	}
 
 	void SetMoveFalse ()
 	{
 		m_bMove = false;
-		Invoke("SetMoveTrue", m_fTimeLight);
+		Invoke("SetMoveTrue", m_fTimeWait);
 	}
 
 	void OnMouseDown ()
