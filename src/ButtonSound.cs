@@ -78,7 +78,7 @@ public class ButtonSound : MonoBehaviour {
 		
 		m_fSpeed = 20.0f;
 		m_fMinAlpha = 0.1f;
-		Invoke("OnOffMusic",0.5f);
+		Invoke("OnOffSound",0.5f);
 		Invoke("ResetSpeed",0.5f);
 		
 		if(GamePlay._iSound == 0){
@@ -91,7 +91,7 @@ public class ButtonSound : MonoBehaviour {
 		m_fMinAlpha = 0.3f;
 	}
 	
-	void OnOffMusic(){
+	void OnOffSound(){
 		if(GamePlay._iSound == 1){
 			GamePlay._iSound = 0;
 		}

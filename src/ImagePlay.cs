@@ -10,7 +10,7 @@ public class ImagePlay : MonoBehaviour {
 
 	float m_fTimeBegin  = 0;
 	bool m_bLight  = true;
-	bool  m_iStatus = true;
+	bool  m_bIsBlack = true;
 	float m_fTimeLight = 5.0f;
 	float m_fSpeed = 30.0f;
 	float m_fMinAlpha = 0.3f;
@@ -25,7 +25,7 @@ public class ImagePlay : MonoBehaviour {
 		}
 		else
 		{
-			if( m_iStatus == true )
+			if( m_bIsBlack == true )
 		   	{
 				m_fTimeBegin += Time.deltaTime;
 				Color alpha = transform.renderer.material.color;
@@ -41,12 +41,12 @@ public class ImagePlay : MonoBehaviour {
 			}
 			if( transform.renderer.material.color.a == m_fMinAlpha )
 			{
-				m_iStatus = false;
+				m_bIsBlack = false;
 				m_fTimeBegin = 0;
 			}
 			else if( transform.renderer.material.color.a == 1.0f )
 			{
-				m_iStatus = true;
+				m_bIsBlack = true;
 				m_fTimeBegin = 0;
 			}
 		}
