@@ -76,25 +76,22 @@ public class ControlArt : MonoBehaviour {
 			}
 
 			// The range circle is scaled by range / 150, so a range of 300 gives scale 2.
-			Vector3 v3 = new Vector3(GamePlay.m_fRange[typeArt] / 150f, GamePlay.m_fRange[typeArt] / 150f, 1);
 			GamePlay.posCycle = transform.position;
-			GamePlay.scale = v3;
+			GamePlay.scale = new Vector3(GamePlay.m_fRange[typeArt] / 150f, GamePlay.m_fRange[typeArt] / 150f, 1);
 
 			if (Input.GetMouseButton(0))
 			{
 				// deltaY lifts the turret above the finger. This frame uses the offset computed on
 				// the previous frame.
-				Vector3 aa = new Vector3(Input.mousePosition.x, Input.mousePosition.y + deltaY, 10);
-				Vector3 bb = Camera.main.ScreenToWorldPoint(aa);
-				transform.position = bb;
+				Vector3 screenPos = new Vector3(Input.mousePosition.x, Input.mousePosition.y + deltaY, 10);
+				transform.position = Camera.main.ScreenToWorldPoint(screenPos);
 
-				Vector3 PA = new Vector3(Input.mousePosition.x, Input.mousePosition.y, 10);
-				Vector3 PB = Camera.main.ScreenToWorldPoint(PA);
+				Vector3 fingerPos = Camera.main.ScreenToWorldPoint(new Vector3(Input.mousePosition.x, Input.mousePosition.y, 10));
 				// At or below world y -312 the offset shrinks linearly to zero at -512. For
 				// example, y -412 gives 75 * Screen.height / 1024.
-				if (PB.y <= -512 + 200)
+				if (fingerPos.y <= -512 + 200)
 				{
-					deltaY = 150 * (512 + PB.y) / 200f * Screen.height / 1024f;
+					deltaY = 150 * (512 + fingerPos.y) / 200f * Screen.height / 1024f;
 				}
 				else
 				{
@@ -333,13 +330,13 @@ public class ControlArt : MonoBehaviour {
 	/// </summary>
 	Vector3 rotateCal (Vector3 currentPos, Vector3 targetPos)
 	{
-		Vector3 curPos = targetPos - currentPos;
+		Vector3 offset = targetPos - currentPos;
 		float dis = Vector3.Distance(currentPos, targetPos);
 		Vector3 tankAngle = new Vector3(0,0,0);
 		if (dis != 0)
 		{
-			float sinA = curPos.y / dis;
-			float cosA = curPos.x / dis;
+			float sinA = offset.y / dis;
+			float cosA = offset.x / dis;
 			if (cosA >= 0)
 			{
 				tankAngle.z = Mathf.Asin(sinA) - Mathf.PI;
@@ -381,10 +378,10 @@ public class ControlArt : MonoBehaviour {
 					}
 					else
 					{
-						Vector3 tagPos = tank.transform.position;
+						Vector3 targetPos = tank.transform.position;
 						Vector3 curPos = rocket[i].transform.position;
-						rocket[i].transform.rotation = Quaternion.Euler(rotateCal(curPos, tagPos));
-						rocket[i].transform.position = Vector3.MoveTowards(curPos, tagPos, 240f * Time.deltaTime);
+						rocket[i].transform.rotation = Quaternion.Euler(rotateCal(curPos, targetPos));
+						rocket[i].transform.position = Vector3.MoveTowards(curPos, targetPos, 240f * Time.deltaTime);
 					}
 				}
 			}
@@ -658,8 +655,7 @@ public class ControlArt : MonoBehaviour {
 		GamePlay.isTouchButton = true;
 
 		GamePlay.isCycle = true;
-		Vector3 v3 = new Vector3(GamePlay.m_fRange[typeArt] / 150f, GamePlay.m_fRange[typeArt] / 150f, 1);
-		GamePlay.scale = v3;
+		GamePlay.scale = new Vector3(GamePlay.m_fRange[typeArt] / 150f, GamePlay.m_fRange[typeArt] / 150f, 1);
 		GamePlay.posCycle = transform.position;
 
 		Upgrade.typeArti = typeArt;
