@@ -9,8 +9,7 @@ public class ButtonBackLevel : MonoBehaviour {
 	float m_fMinAlpha = .3f;
 	// Use this for initialization
 	void Start () {
-		Color changColor = gameObject.GetComponent<SpriteRenderer>().renderer.material.color;
-		renderer.material.color = changColor;
+		renderer.material.color = gameObject.GetComponent<SpriteRenderer>().renderer.material.color;
 	}
 	
 	// Update is called once per frame

@@ -53,7 +53,7 @@ public class ButtonCredit : MonoBehaviour {
 			tPos.x -= Time.deltaTime*70f;
 			left.transform.position = tPos;
 		}else{
-			UnityEngine.Vector3 pos = right.transform.position;
+			Vector3 pos = right.transform.position;
 			pos.x = m_fRightPosX;
 			right.transform.position = pos;
 			

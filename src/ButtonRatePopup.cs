@@ -14,8 +14,7 @@ public class ButtonRatePopup : MonoBehaviour {
 	
 	// Use this for initialization
 	void Start () {
-		Color color = gameObject.GetComponent<SpriteRenderer>().renderer.material.color;
-		renderer.material.color = color;		
+		renderer.material.color = gameObject.GetComponent<SpriteRenderer>().renderer.material.color;
 	}
 	
 	// Update is called once per frame
