@@ -84,7 +84,7 @@ public class Level : MonoBehaviour
 				star[2].transform.renderer.enabled = false;
 			}
 		}
-        else if (_iLevel == 21)
+        else if (_iLevel == m_iNumLevel)
         {
             uiLabelLevel.text = "Galaxy Defense 2";
         }
@@ -111,13 +111,13 @@ public class Level : MonoBehaviour
 			}
 			transform.GetComponent<SpriteRenderer>().sprite = bgsprite[_iLevel];
 		}
-		float deltaOfset = Input.mousePosition.x - m_fMouseOffset;
-        if ( Input.GetMouseButton(0) && deltaOfset != 0 )
+		float deltaOffset = Input.mousePosition.x - m_fMouseOffset;
+        if ( Input.GetMouseButton(0) && deltaOffset != 0 )
         {
 			for( int i = 0 ; i <= m_iNumLevel; i ++ )
 			{
 				Vector3 vec = buttonLevel[i].transform.position;
-				vec.x+= deltaOfset;
+				vec.x+= deltaOffset;
 				buttonLevel[i].transform.position = vec;
 			}
 			m_fMouseOffset = Input.mousePosition.x;
